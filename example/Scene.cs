@@ -32,9 +32,11 @@ public static class Scene
         game.arrows = new GameObject[4];
         for (int i = 0; i < 4; i++)
         {
+            // Arrows and their bonus sign wait faded out until Game shows one.
             GameObject arrow = Sprite("arrow" + sides[i], true, null);
             arrow.transform.position = slots[i];
-            Sprite("plusFive", true, arrow.transform);
+            arrow.GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, 0);
+            Sprite("plusFive", true, arrow.transform).GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, 0);
             arrow.SetActive(false);
             game.arrows[i] = arrow;
         }

@@ -35,4 +35,23 @@ internal static class Play
     public static bool Clickable(string name) => Shown(name) && Get<BoxCollider2D>(name).enabled;
 
     public static GameObject[] Running(Game game) => game.keeper.Where(k => k.GetComponent<Animator>().GetBool("run")).ToArray();
+
+    /// <summary>
+    /// Runs frames, 5 s at most, until keepers start to run from standing still, and returns
+    /// the tags they hold as they set off.
+    /// </summary>
+    public static string[] NextSwitch(Game game)
+    {
+        for (int frame = 0; frame < 250; frame++)
+        {
+            bool still = Running(game).Length == 0;
+            PlayerLoop.RunFrame(Step);
+            if (still && Running(game).Length > 0)
+            {
+                return Running(game).Select(k => k.tag).OrderBy(t => t).ToArray();
+            }
+        }
+
+        return new string[0];
+    }
 }
