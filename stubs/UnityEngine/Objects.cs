@@ -103,8 +103,6 @@ namespace UnityEngine
     {
         public GameObject gameObject { get; internal set; }
 
-        public Transform transform => gameObject.transform;
-
         internal override bool destroyed => gameObject.destroyed;
 
         public T GetComponent<T>() where T : Component => gameObject.GetComponent<T>();
