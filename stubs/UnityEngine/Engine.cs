@@ -101,7 +101,7 @@ namespace UnityEngine
 
             foreach (Routine routine in routines.ToList())
             {
-                if (routine.frame < frame && time >= routine.wakeAt && routine.owner != null)
+                if (routine.frame < frame && time >= routine.wakeAt)
                 {
                     Resume(routine);
                 }
