@@ -34,8 +34,8 @@ public class Game : MonoBehaviour
     private int tableCounter;
 
     /// <summary>
-    /// Score threshold for the next speed-up. It is replaced by fiveTable * tableCounter after each
-    /// step.
+    /// Score threshold for the next speed-up. It is replaced by fiveTable * (tableCounter + 1) after
+    /// each step.
     /// </summary>
     private int fiveTable = 5;
 
@@ -326,9 +326,8 @@ public class Game : MonoBehaviour
 
     /// <summary>
     /// Once per threshold, moveTime drops by 0.05 while above 0.8 and the shared game timer drops
-    /// by 1 while above 4. Thresholds follow fiveTable * tableCounter from 5: the counter goes 1,
-    /// 2, 3, 4, giving 5, 10, 30, 120. The first step keeps 5, so a score of 5 can trigger two
-    /// steps in a row.
+    /// by 1 while above 4. Thresholds follow fiveTable * (tableCounter + 1) from 5: the factor goes
+    /// 2, 3, 4, giving 5, 10, 30, 120.
     /// </summary>
     private void gameSpeed()
     {
@@ -350,7 +349,7 @@ public class Game : MonoBehaviour
             }
 
             tableCounter++;
-            fiveTable = fiveTable * tableCounter;
+            fiveTable = fiveTable * (tableCounter + 1);
             isTableUpdated = false;
         }
     }

@@ -100,8 +100,7 @@ public class PaceTests
     {
         Game game = Load();
 
-        // The thresholds that Game.gameSpeed's comment gives: the first step keeps 5.
-        foreach (int threshold in new[] { 5, 5, 10, 30 })
+        foreach (int threshold in new[] { 5, 10, 30, 120 })
         {
             float moveTime = game.moveTime;
             float gameTimer = Controls.gameTimer;
@@ -112,6 +111,10 @@ public class PaceTests
             ScoreSystem.score = threshold;
             PlayerLoop.RunFrame(Step);
             Assert.Equal(moveTime - 0.05f, game.moveTime, 4);
+            Assert.Equal(gameTimer - 1, Controls.gameTimer);
+
+            // One step a threshold, however long the score stays there.
+            PlayerLoop.RunFrame(Step);
             Assert.Equal(gameTimer - 1, Controls.gameTimer);
         }
 
