@@ -1,12 +1,12 @@
 using System.Collections;
 using UnityEngine;
 
-/// <summary>
-/// Every move() coroutine adds one to this on arrival. It starts equal to targetSwitch, so the
-/// first Update after start triggers a switch at once.
-/// </summary>
 public class Game : MonoBehaviour
 {
+    /// <summary>
+    /// Every move() coroutine adds one to this on arrival. It starts equal to targetSwitch, so the
+    /// first Update after start triggers a switch at once.
+    /// </summary>
     [SerializeField]
     private int readyToSwitch = 2;
 
