@@ -690,7 +690,7 @@ public class Game : MonoBehaviour
                 // With every flag cleared, the tutorial ends: the tutorial object is destroyed and
                 // switcher 4 matches no swap below. No move() runs, so readyToSwitch stays 0 until
                 // resetSwitch is called.
-                if (!shootedUp && !shootedLeft && !shootedDown && !shootedRight && !goodLuckShown && !goodLuckShown)
+                if (!shootedUp && !shootedLeft && !shootedDown && !shootedRight && !goodLuckShown)
                 {
                     goodLuckShown = true;
                     Destroy(GameObject.Find("tutorial"));
