@@ -242,15 +242,15 @@ public class Game : MonoBehaviour
         Vector3 temp1 = keeper2.transform.position;
         Vector3 temp2 = keeper1.transform.position;
 
-        Quaternion temp3 = keeper2.transform.rotation;
-        Quaternion temp4 = keeper1.transform.rotation;
+        Quaternion tempRotation1 = keeper2.transform.rotation;
+        Quaternion tempRotation2 = keeper1.transform.rotation;
 
         // Throws if a tag is not a number.
-        int temp5 = int.Parse(keeper2.tag);
-        int temp6 = int.Parse(keeper1.tag);
+        int tempInt1 = int.Parse(keeper2.tag);
+        int tempInt2 = int.Parse(keeper1.tag);
 
-        StartCoroutine(move(keeper1, temp1, temp3, temp5));
-        StartCoroutine(move(keeper2, temp2, temp4, temp6));
+        StartCoroutine(move(keeper1, temp1, tempRotation1, tempInt1));
+        StartCoroutine(move(keeper2, temp2, tempRotation2, tempInt2));
     }
 
     /// <summary>
