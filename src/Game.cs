@@ -28,8 +28,8 @@ public class Game : MonoBehaviour
     private float atan2;
 
     /// <summary>
-    /// Counts how many speed-ups have been applied and is also the factor for the next score
-    /// threshold in gameSpeed.
+    /// Counts how many speed-ups have been applied. One more than it is the factor for the next
+    /// score threshold in gameSpeed.
     /// </summary>
     private int tableCounter;
 
